@@ -1,0 +1,54 @@
+using System;
+using System.Windows;
+using System.Windows.Input;
+using System.Windows.Media.Imaging;
+using TelmeRel.Logic;
+using TelmeRel.Properties;
+using PritaNix;
+using BelbeTia;
+
+namespace TelmeRel
+{
+    /// <summary>
+    /// Interaction logic for BuyFormViewer.xaml
+    /// </summary>
+    public partial class BuyFormViewer : Window
+    {
+        public BuyFormViewer()
+        {
+            InitializeComponent();
+
+            m_yes.Title = C.L.Buy_YesTitle;
+            m_yes.Info = C.L.Buy_YesText;
+            m_no.Title = C.L.Buy_NoTitle;
+
+            // The portrait image is shown only for German.
+            if (Language.IsGermanStatic())
+            {
+                // create the image
+                var image = new BitmapImage();
+                image.BeginInit();
+                image.UriSource = new Uri("pack://application:,,,/PritaNix;component/Images/portrait_v2.png");
+                image.EndInit();
+
+                // show the image
+                imagePerson.Source = image;
+            }
+        }
+
+        private void m_yes_MouseDown( object sender, MouseButtonEventArgs e )
+        {
+            Helper.CreateProcess( G.S.BuyLink_de );
+            Close();
+        }
+        private void m_no_MouseDown( object sender, MouseButtonEventArgs e )
+        {
+            Close();
+        }
+
+        private void CloseWindow_OnClick( object sender, RoutedEventArgs e )
+        {
+            Close();
+        }
+    }
+}
