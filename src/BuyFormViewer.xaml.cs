@@ -18,12 +18,14 @@ namespace TelmeRel
         {
             InitializeComponent();
 
+            Title = C.L.Buy_Title;
+            m_infoText.Text = C.L.Buy_InfoText;
             m_yes.Title = C.L.Buy_YesTitle;
             m_yes.Info = C.L.Buy_YesText;
             m_no.Title = C.L.Buy_NoTitle;
 
             // The portrait image is shown only for German.
-            if (Language.IsGermanStatic())
+            if (TelmeRel.Language.IsGermanStatic())
             {
                 // create the image
                 var image = new BitmapImage();

@@ -6,7 +6,7 @@ using System.Windows.Controls;
 using TelmeRel.Logic;
 using TelmeRel.Model;
 using BelbeTia;
-using Hardcodet.Wpf.TaskbarNotification;
+using H.NotifyIcon;
 using System.Windows;
 using System.Windows.Input;
 using PritaNix.Controls.NotifyIcon;

@@ -1,0 +1,8 @@
+namespace TelmeRel.Logic
+{
+    public enum AlarmType
+    {
+        Alarm,
+        Countdown
+    }
+}

@@ -1,0 +1,9 @@
+namespace TelmeRel.Logic
+{
+    public enum ScheduleType
+    {
+        Daily,
+        Weekly,
+        Login
+    }
+}
