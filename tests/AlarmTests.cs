@@ -113,5 +113,26 @@ namespace TelmeRel.Tests
             countdown.delete();
             alarm.delete();
         }
+
+        [Fact]
+        public void UrlIsValidatedOnlyWhenGiven()
+        {
+            var alarm = new Alarm();
+            Assert.Null( alarm[ "Url" ] );
+
+            alarm.Url = "not a url";
+            Assert.Equal( Language.Instance.InvalidUrlText, alarm[ "Url" ] );
+
+            alarm.Url = "https://vendor.example/tea";
+            Assert.Null( alarm[ "Url" ] );
+        }
+
+        [Fact]
+        public void CloneKeepsTheUrl()
+        {
+            var template = new Alarm( "Pizza", TimeSpan.FromMinutes( 12 ) ) { Url = "https://vendor.example/pizza" };
+
+            Assert.Equal( "https://vendor.example/pizza", template.Clone().Url );
+        }
     }
 }

@@ -64,8 +64,8 @@ namespace TelmeRel.Logic
 
         /// <summary>
         /// Copy constructor used by Clone. CountdownTime is copied before the date and time so that
-        /// Type ends as Alarm, and the final Type assignment then restores the source's kind. Url
-        /// and Schedule are not copied.
+        /// Type ends as Alarm, and the final Type assignment then restores the source's kind. The
+        /// Schedule is not copied: a schedule object belongs to one alarm.
         /// </summary>
         public Alarm( Alarm alarm ) : this()
         {
@@ -82,6 +82,7 @@ namespace TelmeRel.Logic
             Predefined = alarm.Predefined;
             
             NotificationText = alarm.NotificationText;
+            Url = alarm.Url;
 
             // The source alarm may be running; a clone starts stopped.
             IsRunning = false; // the clone should not be running
@@ -816,9 +817,8 @@ namespace TelmeRel.Logic
             {
                 case "Url":
                     {
-                        // A null or empty Url fails this check, so it reports an error even when
-                        // no URL is intended.
-                        if (!Uri.IsWellFormedUriString( Url, UriKind.Absolute ))
+                        // A null or empty Url means no website is intended and is no error.
+                        if (!string.IsNullOrEmpty( Url ) && !Uri.IsWellFormedUriString( Url, UriKind.Absolute ))
                         {
                             errorMessage = Language.Instance.InvalidUrlText;
                         }
