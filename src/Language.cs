@@ -203,14 +203,14 @@ namespace TelmeRel
                 foreach (var entry in EnglishAttributeEntries)
                 {
                     // Keys ending in "immutable" or "nochange" (any case) keep the text already in
-                    // the file and are only added when it has none. All other keys are overwritten
+                    // the file and are only set when it has none. All other keys are overwritten
                     // with the attribute text.
                     if (entry.Key.ToLower().EndsWith("immutable") || entry.Key.ToLower().EndsWith("nochange"))
                     {
                         var val = defaultLang.GetEntry(entry.Key);
                         if (string.IsNullOrEmpty(val))
                         {
-                            defaultLang.Entries.Add(entry.Key, entry.Value);
+                            defaultLang.Entries[entry.Key] = entry.Value;
                         }
                     }
                     else
@@ -239,7 +239,7 @@ namespace TelmeRel
                             var val = germanLang.GetEntry(entry.Key);
                             if (string.IsNullOrEmpty(val))
                             {
-                                germanLang.Entries.Add(entry.Key, entry.Value);
+                                germanLang.Entries[entry.Key] = entry.Value;
                             }
                         }
                         else

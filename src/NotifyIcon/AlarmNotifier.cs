@@ -25,15 +25,14 @@ namespace TelmeRel.NotifyIcon
 
 
         /// <summary>
-        /// The alarm is queued first, so the new balloon's model sees it. The balloon is created on
-        /// the UI thread because Add can be called from another thread.
+        /// The alarm is queued first, so the new balloon's model sees it. Both happen on the UI
+        /// thread because Add can be called from another thread.
         /// </summary>
         public void Add(Alarm alarm)
         {
-            _alarms.Add(alarm);
-
             Application.Current.Dispatcher.BeginInvoke((ThreadStart)delegate
             {
+                _alarms.Add(alarm);
                 alarmBalloon = new AlarmBalloon();
                 C.N.Balloon(alarmBalloon, 0, PopupAnimation.Slide, true);
 
