@@ -2,8 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
-using TelmeRel.Logic;
-using TelmeRel.Properties;
 using PritaNix;
 using BelbeTia;
 

@@ -159,7 +159,7 @@ namespace TelmeRel
                     {
                         var dv = (DefaultValueAttribute)defValue[0];
                         defaultValueString = (string)dv.Value; // e.g. "Cloud-Test"
-                        if (string.IsNullOrEmpty(text)) // if Language File oes not contain this property (e.g. because it was added later), set it to the DefaultValue
+                        if (string.IsNullOrEmpty(text)) // if Language File does not contain this property (e.g. because it was added later), set it to the DefaultValue
                         {
                             G.log($"PROPERTY {defaultValueString} NOT SET! Replacing with DefaultValue ");
                             typeof(Language).GetProperty(pr).SetValue(this, defaultValueString, null);
@@ -366,7 +366,7 @@ namespace TelmeRel
         [German("TelmeRel schließen")]
         public string CloseWindowTooltip { get; set; }
 
-        [DefaultValue("Close Alarms")]              // close ballon
+        [DefaultValue("Close Alarms")]              // close balloon
         [German("Alarme schließen")]
         public string CloseBallonTooltip { get; set; }
 

@@ -2,12 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq;
-using System.Runtime.CompilerServices;
-using System.Windows;
 using Microsoft.Win32.TaskScheduler;
 using Newtonsoft.Json;
 using TelmeRel.NotifyIcon;
-using TelmeRel.Properties;
 using BelbeTia;
 using CalvoVan;
 using Duration = System.Windows.Duration;
@@ -807,13 +804,13 @@ namespace TelmeRel.Logic
         public string Error { get; private set; }
 
 
-        private string Validate( string properyName )
+        private string Validate( string propertyName )
         {
             // Return null or an error message for the property and validated value
 
             string errorMessage = null;
 
-            switch (properyName)
+            switch (propertyName)
             {
                 case "Url":
                     {

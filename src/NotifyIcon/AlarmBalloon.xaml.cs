@@ -3,9 +3,7 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Controls;
-using TelmeRel.Logic;
 using TelmeRel.Model;
-using BelbeTia;
 using H.NotifyIcon;
 using System.Windows;
 using System.Windows.Input;
@@ -121,10 +119,10 @@ namespace TelmeRel.NotifyIcon
         /// <summary>
         /// This constructor plays no sound and does not wake the monitor.
         /// </summary>
-        public AlarmBalloon( BalloonModel ballonModel )
+        public AlarmBalloon( BalloonModel balloonModel )
         {
             InitializeComponent();
-            DataContext = ballonModel;
+            DataContext = balloonModel;
         }
 
 

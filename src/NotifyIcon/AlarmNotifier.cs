@@ -1,10 +1,8 @@
-using System;
 using System.Collections.ObjectModel;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using TelmeRel.Logic;
-using PritaNix.Controls.NotifyIcon;
 
 namespace TelmeRel.NotifyIcon
 {
