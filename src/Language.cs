@@ -157,8 +157,7 @@ namespace TelmeRel
 
                     if (defValue.Length == 1) // this means there is only one attribute assigned to this prop
                     {
-                        var dv = (DefaultValueAttribute)defValue[0];
-                        defaultValueString = (string)dv.Value; // e.g. "Cloud-Test"
+                        defaultValueString = (string)((DefaultValueAttribute)defValue[0]).Value; // e.g. "Cloud-Test"
                         if (string.IsNullOrEmpty(text)) // if Language File does not contain this property (e.g. because it was added later), set it to the DefaultValue
                         {
                             G.log($"PROPERTY {defaultValueString} NOT SET! Replacing with DefaultValue ");
@@ -166,8 +165,8 @@ namespace TelmeRel
                         }
                         // default.lang always receives the attribute text, not the text loaded
                         // from the current language. Example: Weekday_Short_Monday gives "Mon". A
-                        // DefaultValue that is not a string makes this cast throw.
-                        English.Add(pr, (string)((DefaultValueAttribute)defValue[0]).Value);
+                        // DefaultValue that is not a string makes the cast above throw.
+                        English.Add(pr, defaultValueString);
                     }
                     if (germanValue.Length == 1)
                     {
@@ -176,9 +175,7 @@ namespace TelmeRel
                         German.Add(pr, ((GermanAttribute)germanValue[0]).Value);
                     }
                 }
-                 {
-                    writeAttributeValuesToLangFiles(English, German);
-                }
+                writeAttributeValuesToLangFiles(English, German);
 
                
             }
@@ -196,7 +193,7 @@ namespace TelmeRel
         {
             // This path is relative to the current working directory, not the executable's folder.
             // Nothing is written when there are no entries or the file does not exist.
-            string path = Path.Combine(new[] { Directory.GetCurrentDirectory() + @"\lang\default.lang" });
+            string path = Directory.GetCurrentDirectory() + @"\lang\default.lang";
             if (EnglishAttributeEntries.Count > 0 && File.Exists(path))
             {
                 LanguageInfo defaultLang = AbFlexTrans.AbFlexTrans.LoadFromFile(path);
@@ -221,17 +218,15 @@ namespace TelmeRel
                 // The result goes two levels above the working directory, not back into the lang
                 // folder it was read from. Repeated runs therefore start again from the unchanged
                 // lang\default.lang.
-                string path2 = @"../../default.lang";
-                AbFlexTrans.AbFlexTrans.WriteToFile(defaultLang, path2);
+                AbFlexTrans.AbFlexTrans.WriteToFile(defaultLang, @"../../default.lang");
             }
             {
                 // German uses the same rules: de.lang is read from the lang folder and written two
                 // levels up.
-                string pathGerman = Path.Combine(new[] { Directory.GetCurrentDirectory() + @"\lang\de.lang" });
+                string pathGerman = Directory.GetCurrentDirectory() + @"\lang\de.lang";
                 if (GermanAttributeEntries.Count > 0 && File.Exists(pathGerman))
                 {
-                    string path1 = Directory.GetCurrentDirectory() + @"\lang\de.lang";
-                    LanguageInfo germanLang = AbFlexTrans.AbFlexTrans.LoadFromFile(path1);
+                    LanguageInfo germanLang = AbFlexTrans.AbFlexTrans.LoadFromFile(pathGerman);
                     foreach (var entry in GermanAttributeEntries)
                     {
                         if (entry.Key.ToLower().EndsWith("immutable") || entry.Key.ToLower().EndsWith("nochange"))
@@ -247,8 +242,7 @@ namespace TelmeRel
                             germanLang.Entries[entry.Key] = entry.Value;
                         }
                     }
-                    string path2 = @"../../de.lang";
-                    AbFlexTrans.AbFlexTrans.WriteToFile(germanLang, path2);
+                    AbFlexTrans.AbFlexTrans.WriteToFile(germanLang, @"../../de.lang");
                 }
             }
         }
@@ -622,10 +616,9 @@ namespace TelmeRel
                 // GetProperty returns null, the call throws and an empty string is returned. The
                 // three methods below follow the same pattern.
                 string property = "BuyLink_" + GetLanguageShortLettersLowercase();
-                var result = (string)typeof(Properties.Settings).GetProperty(property).GetValue(C.S, null);
-                return result;
+                return (string)typeof(Properties.Settings).GetProperty(property).GetValue(C.S, null);
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return string.Empty;
             }
@@ -635,10 +628,9 @@ namespace TelmeRel
             try
             {
                 string property = "WebsiteLink_" + GetLanguageShortLettersLowercase();
-                var result = (string)typeof(Properties.Settings).GetProperty(property).GetValue(C.S, null);
-                return result;
+                return (string)typeof(Properties.Settings).GetProperty(property).GetValue(C.S, null);
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return string.Empty;
             }
@@ -648,10 +640,9 @@ namespace TelmeRel
             try
             {
                 string property = "WebSiteCompany_" + GetLanguageShortLettersLowercase();
-                var result = (string)typeof(Properties.Settings).GetProperty(property).GetValue(C.S, null);
-                return result;
+                return (string)typeof(Properties.Settings).GetProperty(property).GetValue(C.S, null);
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return string.Empty;
             }
@@ -661,10 +652,9 @@ namespace TelmeRel
             try
             {
                 string property = "ManualName_" + GetLanguageShortLettersLowercase();
-                var result = (string)typeof(Properties.Settings).GetProperty(property).GetValue(C.S, null);
-                return result;
+                return (string)typeof(Properties.Settings).GetProperty(property).GetValue(C.S, null);
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return string.Empty;
             }
