@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using System.Linq;
 using TelmeRel.Logic;
 using TelmeRel.NotifyIcon;
 using PritaNix.Controls.NotifyIcon;
@@ -31,7 +30,7 @@ namespace TelmeRel.Model
             {
                 for (int index = AlarmList.Count - 1; index >= 0; index--)
                 {
-                    Alarm alarm = AlarmList.ElementAt(index);
+                    Alarm alarm = AlarmList[index];
                     if (alarm.ShouldNotifyBySound)
                     {
                         return alarm.SoundFilePath;
@@ -50,7 +49,7 @@ namespace TelmeRel.Model
             {
                 for (int index = AlarmList.Count - 1; index >= 0; index--)
                 {
-                    Alarm alarm = AlarmList.ElementAt(index);
+                    Alarm alarm = AlarmList[index];
                     if (alarm.ShouldWakeupMonitor)
                     {
                         return true;

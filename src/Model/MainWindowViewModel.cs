@@ -7,7 +7,7 @@ namespace TelmeRel.Model
 {
     public class MainWindowViewModel : ViewModelBase
     {
-        private Alarm _Alarm;
+        private Alarm _activeAlarm;
         private AlarmRepository _alarmRepository;
         private Alarm _selectedAlarm;
         private Alarm _selectedCountdown;
@@ -20,10 +20,10 @@ namespace TelmeRel.Model
         /// </summary>
         public Alarm ActiveAlarm
         {
-            get { return _Alarm; }
+            get { return _activeAlarm; }
             set
             {
-                _Alarm = value;
+                _activeAlarm = value;
                 
                 InvokePropertyChanged( "ActiveAlarm" );
 
@@ -116,15 +116,15 @@ namespace TelmeRel.Model
 
         public void removeAlarmSchedule()
         {
-            if( _Alarm != null )
-                _Alarm.Schedule = null;
+            if( _activeAlarm != null )
+                _activeAlarm.Schedule = null;
         }
 
         public void createAlarmSchedule()
         {
-            if ((_Alarm != null) && (!_Alarm.HasSchedule))
+            if ((_activeAlarm != null) && (!_activeAlarm.HasSchedule))
             {
-                _Alarm.Schedule = new AlarmSchedule();
+                _activeAlarm.Schedule = new AlarmSchedule();
             }
         }
 
